@@ -1,0 +1,65 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using System.Xml;
+
+public class NutritionPanel : MonoBehaviour {
+
+    public Body body;
+    private IEnumerator consumeCorotine;
+    public PGBar[] pgBars;
+    public int[] nutritionValues = { 50, 50, 50, 50, 50, 50 };
+    public int[] consumeSpeed = new int[6];
+    /// <summary>
+    /// The consume coroutine is started in Start, so it must be assigned beforehand.
+    /// </summary>
+    UnityEngine.Object locker = new UnityEngine.Object();
+    // Use this for initialization
+    void Start () {
+        loadNutritionData();
+        // StartCoroutine needs a non-null enumerator.
+        StartCoroutine(consumeCorotine);
+    }
+
+    void loadNutritionData()
+    {
+        TextAsset text = Resources.Load("nutritionData") as TextAsset;
+        XmlDocument doc = new XmlDocument();
+        doc.XmlResolver = null;
+        doc.LoadXml(text.text);
+        XmlNodeList nodes = doc.SelectNodes("/seq/fact");
+        int id = 0;
+        Debug.Log(nodes.Count);
+        foreach (XmlNode node in nodes)
+        {
+            if (node.Name == "fact")
+            {
+                // Each fact gives title, high bound and low bound in that order, and bars are
+                // filled in document order.
+                pgBars[id].initialize(int.Parse(node.ChildNodes[1].InnerText), int.Parse(node.ChildNodes[2].InnerText),
+                    node.ChildNodes[0].InnerText);
+                id++;
+            }
+        }
+    }
+
+    public bool isDangerous()
+    {
+        // Assumes pgBars has at least as many entries as nutritionValues.
+        for (int i = 0; i < nutritionValues.Length;i++ )
+        {
+            if (pgBars[i].isDangerous(nutritionValues[i]))
+                return true;
+        }
+        return false;
+    }
+    public void pause()
+    {
+        // Keeps the same enumerator so resume continues from where it stopped.
+        StopCoroutine(consumeCorotine);
+    }
+    public void resume()
+    {
+        StartCoroutine(consumeCorotine);
+    }
+}
