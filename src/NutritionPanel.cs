@@ -11,14 +11,29 @@ public class NutritionPanel : MonoBehaviour {
     public int[] nutritionValues = { 50, 50, 50, 50, 50, 50 };
     public int[] consumeSpeed = new int[6];
     /// <summary>
-    /// The consume coroutine is started in Start, so it must be assigned beforehand.
+    /// The consume coroutine is assigned in Start just before it is started.
     /// </summary>
     UnityEngine.Object locker = new UnityEngine.Object();
     // Use this for initialization
     void Start () {
         loadNutritionData();
         // StartCoroutine needs a non-null enumerator.
+        consumeCorotine = consume();
         StartCoroutine(consumeCorotine);
+    }
+
+    IEnumerator consume()
+    {
+        // Every second each value drops by its consume speed and its bar shows it.
+        while (true)
+        {
+            yield return new WaitForSeconds(1);
+            for (int i = 0; i < nutritionValues.Length; i++)
+            {
+                nutritionValues[i] -= consumeSpeed[i];
+                pgBars[i].setPGbar(nutritionValues[i]);
+            }
+        }
     }
 
     void loadNutritionData()
