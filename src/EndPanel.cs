@@ -40,6 +40,7 @@ public class EndPanel: MonoBehaviour {
     
     public void OnAgain()
     {
+        Global.isPaused = false;
         SceneManager.LoadScene("MainScene");
     }
 
