@@ -31,15 +31,11 @@ namespace UnityEngine
         public bool activeSelf = true;
         internal List<Component> components = new List<Component>();
 
+        // Of the types only RectTransform is taken here; the start adds other components with AddComponent.
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
             attach(Array.IndexOf(components, typeof(RectTransform)) < 0 ? new Transform() : new RectTransform());
-            foreach (Type type in components)
-            {
-                if (!typeof(Transform).IsAssignableFrom(type))
-                    attach((Component)Activator.CreateInstance(type));
-            }
             Engine.roots.Add(transform);
         }
 
