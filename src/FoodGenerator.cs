@@ -61,8 +61,9 @@ public class FoodGenerator : MonoBehaviour
     }
     public void pause()
     {
-        // The same enumerator is kept, so resuming continues the loop rather than restarting it.
+        // A fresh enumerator is kept, so resuming waits a whole interval before the next food.
         StopCoroutine(coroutine);
+        coroutine = generator();
     }
     public void resume()
     {

@@ -70,8 +70,9 @@ public class NutritionPanel : MonoBehaviour {
     }
     public void pause()
     {
-        // Keeps the same enumerator so resume continues from where it stopped.
+        // Keeps a fresh enumerator so resume waits a whole second before the next drop.
         StopCoroutine(consumeCorotine);
+        consumeCorotine = consume();
     }
     public void resume()
     {

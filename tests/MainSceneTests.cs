@@ -73,6 +73,9 @@ public class MainSceneTests
         Game.run("wait 3");
         Assert.Equal(x, food.position.x);
         Assert.Equal(count, Engine.active(Engine.roots).Count);
+        // A resume waits a whole interval again, so no food comes at once.
+        Game.run("click Resume", "click Pause", "click Resume", "click Pause");
+        Assert.Equal(count, Engine.active(Engine.roots).Count);
     }
 
     [Fact]
@@ -226,5 +229,8 @@ public class MainSceneTests
         Assert.Equal(bars[2].dangerColor, front.color);
         Assert.True(bars[2].isDangerous(20));
         Assert.True(panel.isDangerous());
+        panel.pause();
+        panel.resume();
+        Assert.Equal(20, panel.nutritionValues[2]);
     }
 }
