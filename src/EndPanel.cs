@@ -77,7 +77,7 @@ public class EndPanel: MonoBehaviour {
         content.GetComponent<RectTransform>().sizeDelta = new Vector2(content.GetComponent<RectTransform>().sizeDelta.x, recordContainer.Records.Count * rankListItem.GetComponent<RectTransform>().sizeDelta.y);
         foreach (Record record in recordContainer.Records)
         {
-            RankListItem item = Instantiate(rankListItem, content.transform.position, Quaternion.identity) as RankListItem;
+            RankListItem item = Instantiate(rankListItem, content.transform.position, Quaternion.identity);
             item.initialize(record.name, record.time);
             // false keeps the prefab's local layout instead of its world position.
             item.transform.SetParent(content.transform,false);

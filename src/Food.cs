@@ -41,7 +41,7 @@ public class Food : MonoBehaviour
             {
                 Mouth mouth = other.gameObject.GetComponent<Mouth>();
                 eaten(mouth.hpBar);
-                CalText ct = Instantiate(mouth.calTextIns,new Vector2(mouth.transform.position.x + 10, mouth.transform.position.y),Quaternion.identity) as CalText;
+                CalText ct = Instantiate(mouth.calTextIns,new Vector2(mouth.transform.position.x + 10, mouth.transform.position.y),Quaternion.identity);
                 // Column 7 of the nutrition row is the weight change shown as kg and added to the
                 // calorie tag.
                 ct.initialize(Global.nutritionList[foodId][7]);

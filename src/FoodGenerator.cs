@@ -39,7 +39,7 @@ public class FoodGenerator : MonoBehaviour
                 shuffle();
                 cursor = 0;
              }
-            Food temp = Instantiate(food, transform.position, Quaternion.identity) as Food;
+            Food temp = Instantiate(food, transform.position, Quaternion.identity);
             temp.initialize(sequence[cursor++]);
             // The next gap is random between minInterval and a bound that shrinks over time.
             interval = Random.Range(minInterval, intervalBound);

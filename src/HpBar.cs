@@ -29,7 +29,7 @@ public class HpBar : BarChanger {
 	}
 	float clamp(int hp)
 	{
-        return Mathf.Clamp((float)hp, 0, 100);
+        return Mathf.Clamp(hp, 0, 100);
 	}
 
     void endGame()
