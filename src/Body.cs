@@ -24,9 +24,8 @@ public class Body : MonoBehaviour {
     {
         // Waits so the size change lands after the eating animation rather than on contact.
         yield return new WaitForSeconds(0.6f);
-        float value = weight;
         // Maps weight 50..100 onto 0..1 before the curve, e.g. 75 gives 0.5.
-        value = (weight - 50f) / 50f;
+        float value = (weight - 50f) / 50f;
         value = curve.Evaluate(value);
         // Only the x scale changes, so the body widens without growing taller.
         transform.localScale = new Vector2(value, 1);
